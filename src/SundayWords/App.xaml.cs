@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SundayWords;
+
+public partial class App : Application
+{
+
+}
