@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows;
 
 namespace SundayWords;
@@ -34,7 +35,14 @@ public partial class MainWindow : Window
     {
         if (DataContext is WordsVM m)
         {
-            m.Process();
+            try
+            {
+                m.Process();
+            }
+            catch (IOException ex)
+            {
+                MessageBox.Show(this, ex.Message, "Generate PDF", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
     }
     private void GenerateWords_OnClick(object sender, RoutedEventArgs e)
