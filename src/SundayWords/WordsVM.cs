@@ -101,8 +101,7 @@ public class WordsVM : INotifyPropertyChanged
 
     public void Process()
     {
-        var words = ParseWords();
-        GeneratePdf(words);
+        GeneratePdf(ParseWords());
     }
 
     private void GeneratePdf(List<string> words)
